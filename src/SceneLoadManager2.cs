@@ -1,0 +1,65 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Same flow as SceneLoadManager, except that unused assets are released before the branch.
+/// </summary>
+public class SceneLoadManager2 : MonoBehaviour {
+    public static SceneLoadManager2 instance;
+
+    private void Start()
+    {
+        // This runs even when a video is about to play.
+        Resources.UnloadUnusedAssets();
+        if (ad_script.GetInstance().theVideoIsOK && GameManager.cur_level > 0)
+        {
+            ad_script.GetInstance().showVideo();
+        }
+        else
+        {
+            StartCoroutine(loadScene());
+        }
+        if (ad_script.instance == null)
+        {
+            return;
+        }
+        ad_script.GetInstance().hiedBanner();
+    }
+    IEnumerator loadScene()
+    {
+        yield return new WaitForSeconds(1f);
+        // Values 1 to Max_level load gameScene, and anything else loads home.
+        if (GameManager.cur_level <= GameManager.Max_level && GameManager.cur_level > 0)
+        {
+            Application.LoadLevelAsync("gameScene");
+        }
+        else
+        {
+            Application.LoadLevelAsync("home");
+        }
+    }
+    public void onLoadeOver()
+    {
+        changeScene();
+        StartCoroutine(reqNextVideo());
+    }
+    void changeScene()
+    {
+        // A level of zero leaves the scene unchanged.
+        if (GameManager.cur_level > 0)
+        {
+            Application.LoadLevelAsync("gameScene");
+        }
+        else if (GameManager.cur_level < 0)
+        {
+            Application.LoadLevelAsync("home");
+        }
+    }
+    IEnumerator reqNextVideo()
+    {
+        // The next ad is requested ten seconds after the switch.
+        yield return new WaitForSeconds(10f);
+        ad_script.GetInstance().RequestVideo();
+    }
+}
