@@ -168,6 +168,7 @@ namespace SQLiter
             if (_reader.Read())
             {
                 int ret = _reader.GetInt32(2);
+                _reader.Close();
                 return ret;
                 
             }
@@ -175,6 +176,7 @@ namespace SQLiter
             {
                 print("meiyou");
             }
+            _reader.Close();
 
             return 0;
         }

@@ -1,0 +1,82 @@
+// Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.Events): only the members the game's scripts use.
+using System;
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> calls = new List<UnityAction>();
+        public void AddListener(UnityAction call) { calls.Add(call); }
+        public void RemoveListener(UnityAction call) { calls.Remove(call); }
+        public void RemoveAllListeners() { calls.Clear(); }
+        public void Invoke() { foreach (var c in calls.ToArray()) c(); }
+    }
+}
+
+namespace UnityEngine
+{
+    public class RectOffset
+    {
+        public int left, right, top, bottom;
+        public RectOffset() { }
+        public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : MonoBehaviour
+    {
+        public Color color = Color.white;
+        public bool raycastTarget = true;
+        public Material material;
+        public RectTransform rectTransform { get { return (RectTransform)transform; } }
+    }
+
+    public class MaskableGraphic : Graphic { }
+
+    public class Image : MaskableGraphic
+    {
+        public Sprite sprite;
+        public void SetNativeSize()
+        {
+            if (sprite != null) rectTransform.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height);
+        }
+    }
+
+    public class Text : MaskableGraphic
+    {
+        public string text = "";
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        public bool interactable = true;
+    }
+
+    /// <summary>A tap runs onClick while the button is interactable.</summary>
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : Events.UnityEvent { }
+        public ButtonClickedEvent onClick { get; private set; } = new ButtonClickedEvent();
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (interactable && isActiveAndEnabled) onClick.Invoke();
+        }
+    }
+
+    public class ScrollRect : MonoBehaviour
+    {
+        public RectTransform content;
+    }
+
+    public class HorizontalLayoutGroup : MonoBehaviour
+    {
+        public RectOffset padding = new RectOffset();
+        public float spacing;
+    }
+}
