@@ -12,6 +12,7 @@ public class SceneLoadManager : MonoBehaviour
 
     private void Start()
     {
+        instance = this;
         
         // When the video plays, no scene switch starts here. It happens only through onLoadeOver.
         if (ad_script.GetInstance().theVideoIsOK && GameManager.cur_level>0)

@@ -10,6 +10,7 @@ public class SceneLoadManager2 : MonoBehaviour {
 
     private void Start()
     {
+        instance = this;
         // This runs even when a video is about to play.
         Resources.UnloadUnusedAssets();
         if (ad_script.GetInstance().theVideoIsOK && GameManager.cur_level > 0)
