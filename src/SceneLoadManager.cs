@@ -15,7 +15,7 @@ public class SceneLoadManager : MonoBehaviour
         instance = this;
         
         // When the video plays, no scene switch starts here. It happens only through onLoadeOver.
-        if (ad_script.GetInstance().theVideoIsOK && GameManager.cur_level>0)
+        if (ad_script.GetInstance().theVideoIsOK && GameManager.cur_level>0 && GameManager.cur_level <= GameManager.Max_level)
         {
             ad_script.GetInstance().showVideo();
         }

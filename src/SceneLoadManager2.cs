@@ -13,7 +13,7 @@ public class SceneLoadManager2 : MonoBehaviour {
         instance = this;
         // This runs even when a video is about to play.
         Resources.UnloadUnusedAssets();
-        if (ad_script.GetInstance().theVideoIsOK && GameManager.cur_level > 0)
+        if (ad_script.GetInstance().theVideoIsOK && GameManager.cur_level > 0 && GameManager.cur_level <= GameManager.Max_level)
         {
             ad_script.GetInstance().showVideo();
         }
