@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class TimerTests : GameTest
@@ -59,5 +60,28 @@ public class SaveTests : GameTest
         Assert.True(SQLManager.GetInstance().GetGuiZiState("guizi2", 1, 1) > 0);
         Assert.Equal("5", SQLManager.GetInstance().GetAllCanOpenName(1, 1));
         Assert.Equal(9, GameManager.GetInstance().getGoldCount());
+    }
+}
+
+public class HomeBarTests : GameTest
+{
+    [Fact]
+    public void KeptItemIsSavedShownSelectedAndUsedUp()
+    {
+        Open("gameScene");
+        var bar = (GameObject)Object.Instantiate(Resources.Load("Prefabs/HomeBar"), Find("Canvas_ui/Root").transform);
+        var home = bar.GetComponent<HomeuiManager>();
+        home.GetItem(bar.transform.Find("pickup"), "L1_key", true);
+        Wait(1.1f);
+        Assert.Equal("L1_key", GameInfoDataManager.GetInstance().GetAllDontDestoryInventory());
+        Assert.Contains("L1_key", gameSceneManager.instance.itemList);
+        home.addItem("L1_key");
+        Tap("Canvas_ui/Root/HomeBar(Clone)/itemRoot/root/Viewport/root/L1_key");
+        Assert.True(Shown("Canvas_ui/Root/HomeBar(Clone)/itemRoot/root/Viewport/root/L1_key/Image_jihuo"));
+        Assert.Equal("L1_key", gameSceneManager.instance.GetSelectOBJ().name);
+        home.deleItem("L1_key");
+        Host.Frame();
+        Assert.Null(Find("Canvas_ui/Root/HomeBar(Clone)/itemRoot/root/Viewport/root/L1_key"));
+        Assert.Equal("", GameInfoDataManager.GetInstance().GetAllDontDestoryInventory());
     }
 }
