@@ -170,7 +170,8 @@ namespace UnityEngine
             bool was = activeInHierarchy;
             activeSelf_ = value;
             if (!was && activeInHierarchy) Revive();
-            else if (was && !activeInHierarchy) Host.ForTree(this, true, c => (c as Behaviour)?.Disable());
+            // Not "active only": this object is already inactive, and its live behaviours get OnDisable too.
+            else if (was && !activeInHierarchy) Host.ForTree(this, false, c => (c as Behaviour)?.Disable());
         }
 
         internal void Revive()
@@ -241,10 +242,13 @@ namespace UnityEngine
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
+    public class MissingReferenceException : Exception { public MissingReferenceException(string message) : base(message) { } }
+
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform { get { return gameObject.transform; } }
+        /// <summary>As in Unity, a destroyed component's transform throws (a late callback of a destroyed panel stops there).</summary>
+        public Transform transform { get { if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it."); return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -476,7 +480,8 @@ namespace UnityEngine
         /// <summary>Destroys everything, kept objects too, and resets time: a fresh start of the player.</summary>
         public static void Reset()
         {
-            foreach (var r in roots.ToList()) DestroyNow(r);
+            // OnDestroy may create objects (a singleton's GetInstance): they go too.
+            for (int i = 0; i < 5 && roots.Count > 0; i++) foreach (var r in roots.ToList()) DestroyNow(r);
             roots.Clear(); behaviours.Clear(); destroyQueue.Clear(); timed.Clear();
             pendingScene = null;
             Time.time = 0; Time.frameCount = 0;
@@ -484,12 +489,13 @@ namespace UnityEngine
             Resources.cache.Clear();
         }
 
-        /// <summary>What a touch on the object does: pointer clicks on the nearest handler up the tree, and OnMouseUp.</summary>
+        /// <summary>What a touch on the object does: pointer clicks on the nearest handler up the tree, and OnMouseUp; false when nothing answers.</summary>
         public static bool Tap(GameObject go)
         {
             if (go == null || !go.activeInHierarchy) { Console.WriteLine("tap: not on screen"); return false; }
+            bool mouseUp = false;
             foreach (var c in go.components.ToList())
-                if (c is MonoBehaviour mb && mb.live) Call(mb, "OnMouseUp");
+                if (c is MonoBehaviour mb && mb.live && FindMethod(mb.GetType(), "OnMouseUp", null) != null) { mouseUp = true; Call(mb, "OnMouseUp"); }
             for (var t = go.transform; t != null; t = t.parent)
             {
                 var handlers = t.gameObject.components.OfType<EventSystems.IPointerClickHandler>()
@@ -499,7 +505,7 @@ namespace UnityEngine
                 foreach (var h in handlers) h.OnPointerClick(data);
                 return true;
             }
-            return false;
+            return mouseUp;
         }
 
         public static bool Tap(string path)
