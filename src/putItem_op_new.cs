@@ -61,17 +61,17 @@ public class putItem_op_new : baseGuizi
                 }
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
 
-                if (不销毁道具 == false)
-                {
-                    gameSceneManager.instance.useItem(itemObj.name, true);
-                }
-
                 if (callUseItemMethod != string.Empty)
                     CallObj.gameObject.SendMessage(callUseItemMethod, itemObj.name);
 
                 // Saved through GameInfoDataManager against the scene's Cur_scene, unlike the SQL
                 // save in the other variants. CallObj needs a scenePanel_common.
                 GameInfoDataManager.GetInstance().ChangePutItemState(itemObj.name, CallObj.GetComponent<scenePanel_common>().Cur_scene, true, 10000);
+                // Used only now: using it renames the selected bar slot, so the name above is read first.
+                if (不销毁道具 == false)
+                {
+                    gameSceneManager.instance.useItem(itemObj.name, true);
+                }
                 onOpen();
                 isOver = true;
             }
