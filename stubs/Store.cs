@@ -17,6 +17,6 @@ public static class Store
     /// <summary>Answers the products that are paid (none unless a test paid some).</summary>
     public static void Restore(Action<List<string>> onRestored) { onRestored(new List<string>(paid)); }
 
-    /// <summary>For tests only.</summary>
-    public static void SetPaid(string productId) { paid.Add(productId); }
+    /// <summary>For tests only: makes a product paid, or unpaid again.</summary>
+    public static void SetPaid(string productId, bool isPaid = true) { if (isPaid) paid.Add(productId); else paid.Remove(productId); }
 }

@@ -212,7 +212,7 @@ public class StoreTests : ScreenTest
         Store.SetPaid("coins");
         Open("gameScene");
         Tap(Gold);
-        Tap(Items + "gold1/buyBtn");
+        try { Tap(Items + "gold1/buyBtn"); } finally { Store.SetPaid("coins", false); }
         Assert.Equal("X23", TextOf(Gold + "/Text"));
         Assert.Null(Find(Waiting));
     }
