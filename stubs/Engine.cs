@@ -313,20 +313,6 @@ namespace UnityEngine
             co.Step(this);
             return co;
         }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)Host.FindMethod(GetType(), methodName, null).Invoke(this, null));
-        }
-        public void StopCoroutine(Coroutine co) { if (co != null) { co.done = true; coroutines.Remove(co); } }
-        public void StopCoroutine(IEnumerator routine) { coroutines.RemoveAll(c => c.Holds(routine)); }
-        public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; coroutines.Clear(); }
-
-        public void Invoke(string methodName, float time)
-        {
-            Host.Later(time, () => { if (this != null) Host.Call(this, methodName); }, this, methodName);
-        }
-        public void CancelInvoke() { Host.timed.RemoveAll(t => t.owner == this); }
-        public void CancelInvoke(string methodName) { Host.timed.RemoveAll(t => t.owner == this && t.tag == methodName); }
     }
 
     public class YieldInstruction { }
@@ -347,7 +333,6 @@ namespace UnityEngine
         object waitOn;
 
         internal Coroutine(IEnumerator routine) { stack.Push(routine); }
-        internal bool Holds(IEnumerator r) { return stack.Contains(r); }
 
         bool Waiting()
         {
@@ -394,10 +379,10 @@ namespace UnityEngine
         /// <summary>Raised once a frame after Updates and coroutines, before end-of-frame destroys (tweens run here).</summary>
         public static event Action<float> AfterUpdate;
 
-        internal class Timed { public float at; public Action act; public object owner; public string tag; }
-        internal static void Later(float delay, Action act, object owner = null, string tag = null)
+        internal class Timed { public float at; public Action act; }
+        internal static void Later(float delay, Action act)
         {
-            timed.Add(new Timed { at = Time.time + delay, act = act, owner = owner, tag = tag });
+            timed.Add(new Timed { at = Time.time + delay, act = act });
         }
 
         /// <summary>Runs one frame of dt seconds.</summary>
