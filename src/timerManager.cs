@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -79,15 +78,7 @@ public class timerManager : MonoBehaviour
             {
                 timers.Remove(t);
             }
-            // A failing callback (its object gone with the scene) must not stop the other timers.
-            try
-            {
-                t.callback(t.id, t.obj);
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-            }
+            t.callback(t.id, t.obj);
         }
     }
 }

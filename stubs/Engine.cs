@@ -25,7 +25,6 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Object ob ? this == ob : (o == null && destroyed); }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
-        public int GetInstanceID() { return base.GetHashCode(); }
 
         public static void Destroy(Object obj, float t = 0f)
         {
@@ -192,8 +191,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { foreach (var c in components) if (c is T t && !c.destroyed) return t; return default(T); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
-        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -253,9 +250,7 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(methodName, value, options); }
         internal virtual void CopyTo(Component other, Dictionary<Object, Object> map) { }
     }
@@ -323,7 +318,6 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {
@@ -390,7 +384,6 @@ namespace UnityEngine
         {
             Time.deltaTime = dt;
             Time.time += dt;
-            Time.frameCount++;
             foreach (var b in behaviours.ToList())
                 if (b.live && !b.started) { b.started = true; Call(b, "Start"); }
             foreach (var b in behaviours.ToList())
@@ -469,7 +462,7 @@ namespace UnityEngine
             for (int i = 0; i < 5 && roots.Count > 0; i++) foreach (var r in roots.ToList()) DestroyNow(r);
             roots.Clear(); behaviours.Clear(); destroyQueue.Clear(); timed.Clear();
             pendingScene = null;
-            Time.time = 0; Time.frameCount = 0;
+            Time.time = 0;
             PlayerPrefs.loadedFrom = null;
             Resources.cache.Clear();
         }
@@ -486,7 +479,7 @@ namespace UnityEngine
                 var handlers = t.gameObject.components.OfType<EventSystems.IPointerClickHandler>()
                     .Where(h => !(h is Behaviour b) || b.live).ToList();
                 if (handlers.Count == 0) continue;
-                var data = new EventSystems.PointerEventData { pointerPress = t.gameObject };
+                var data = new EventSystems.PointerEventData();
                 foreach (var h in handlers) h.OnPointerClick(data);
                 return true;
             }
@@ -577,20 +570,16 @@ namespace UnityEngine
 namespace UnityEngine.SceneManagement
 {
     public struct Scene { public string name; }
+    /// <summary>The game only imports it; the player's host and the tests read the active scene.</summary>
     public static class SceneManager
     {
         internal static string current = "";
         public static Scene GetActiveScene() { return new Scene { name = current }; }
-        public static AsyncOperation LoadSceneAsync(string name) { return Application.LoadLevelAsync(name); }
-        public static void LoadScene(string name) { Application.LoadLevelAsync(name); }
     }
 }
 
 namespace UnityEngine.EventSystems
 {
-    public class PointerEventData { public GameObject pointerPress; }
-    public interface IEventSystemHandler { }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public class PointerEventData { }
+    public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
 }

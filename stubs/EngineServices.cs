@@ -9,7 +9,6 @@ using System.Text.Json;
 namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
@@ -35,8 +34,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone;
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation = true;
     }
 
     public static class Application
@@ -70,8 +67,6 @@ namespace UnityEngine
             Host.pendingScene = name;
             return Host.pendingOp = new AsyncOperation();
         }
-        public static void LoadLevel(string name) { LoadLevelAsync(name); }
-        public static void Quit() { Console.WriteLine("Application.Quit"); }
     }
 
     /// <summary>Keys with int, float or string values, written to a file under persistentDataPath on every change.</summary>
@@ -107,7 +102,7 @@ namespace UnityEngine
             v = e[1];
             return true;
         }
-        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
+        static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
@@ -122,7 +117,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
     }
 
     /// <summary>A blank texture: there is no art.</summary>
@@ -149,19 +143,13 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute, playOnAwake;
-        public float volume = 1f;
+        public bool loop;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; Console.WriteLine("[audio] play " + (clip == null ? "nothing" : clip.name) + (loop ? " (loop)" : "")); }
-        public void PlayOneShot(AudioClip c) { Console.WriteLine("[audio] play " + (c == null ? "nothing" : c.name)); }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
     }
 
-    public class Renderer : Component { public Material material; public bool enabled = true; }
-    public class SpriteRenderer : Renderer
+    public class SpriteRenderer : Component
     {
-        public Sprite sprite;
         public Color color = Color.white;
     }
 
@@ -228,6 +216,5 @@ namespace UnityEngine
     {
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
         public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
-        public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), options); }
     }
 }
