@@ -1,5 +1,5 @@
 // The host's part (Unity's player): points the game's addresses at GAME_SERVER, loads scene "home",
-// then runs typed commands: tap <path>, wait <seconds>, show, quit.
+// then runs typed commands: tap <path>, drag <path> <dx> <dy>, wait <seconds>, show, quit.
 using System;
 using UnityEngine;
 
@@ -22,12 +22,32 @@ static class Program
             switch (parts[0])
             {
                 case "tap": if (!Host.Tap(arg)) Console.WriteLine("tap: nothing answers at " + arg); Host.Frame(); break;
-                case "wait": Host.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
+                case "drag":
+                    string[] d = arg.Split(' ');
+                    if (d.Length < 3) goto default;
+                    if (!Host.Drag(string.Join(" ", d, 0, d.Length - 2), Number(d[d.Length - 2]), Number(d[d.Length - 1]))) Console.WriteLine("drag: nothing scrolls at " + arg);
+                    Host.Frame();
+                    break;
+                case "wait": Wait(Number(arg)); break;
                 case "show": Console.Write(Host.Dump()); break;
                 case "quit": return;
                 case "": break;
-                default: Console.WriteLine("commands: tap <path>, wait <seconds>, show, quit"); break;
+                default: Console.WriteLine("commands: tap <path>, drag <path> <dx> <dy>, wait <seconds>, show, quit"); break;
             }
+        }
+    }
+
+    static float Number(string s) { return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture); }
+
+    /// <summary>Runs frames at the game's 30 a second in real time, so that web answers arrive as in the engine.</summary>
+    static void Wait(float seconds)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int frame = 1; frame <= Math.Round(seconds * 30); frame++)
+        {
+            Host.Frame();
+            long ahead = frame * 1000 / 30 - clock.ElapsedMilliseconds;
+            if (ahead > 0) System.Threading.Thread.Sleep((int)ahead);
         }
     }
 }

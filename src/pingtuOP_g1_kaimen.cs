@@ -75,6 +75,9 @@ public class pingtuOP_g1_kaimen : baseGuizi
 
 	void Start ()
 	{
+		// The answer is ansStr's numbers, comma-separated, one a position, 0 for a free place.
+		foreach (string s in ansStr.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+			ansArray.Add(int.Parse(s));
 		// Each button starts out holding its own index. check() compares these values against
 		// ansArray.
 		numb1 = 1;
@@ -556,7 +559,7 @@ public class pingtuOP_g1_kaimen : baseGuizi
 	private void check()
 	{
 		// A zero in ansArray makes that position a wildcard, because the value is compared with
-		// itself. ansArray must hold at least 16 boxed ints, or the index or cast throws. Any
+		// itself. ansStr must give at least 16 numbers, or the index throws. Any
 		// mismatch ends the check without opening.
 		if (numb1 == ((int)ansArray[0] == 0 ? numb1 : (int)ansArray[0]))
 		{

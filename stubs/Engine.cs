@@ -480,7 +480,11 @@ namespace UnityEngine
                     .Where(h => !(h is Behaviour b) || b.live).ToList();
                 if (handlers.Count == 0) continue;
                 var data = new EventSystems.PointerEventData();
-                foreach (var h in handlers) h.OnPointerClick(data);
+                foreach (var h in handlers)
+                {
+                    try { h.OnPointerClick(data); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
                 return true;
             }
             return mouseUp;
@@ -491,20 +495,37 @@ namespace UnityEngine
             return Tap(FindPath(path));
         }
 
-        /// <summary>An object by its path from the scene roots, active or not.</summary>
+        /// <summary>An object by its path from the scene roots, active or not; where several share the path, the shown one.</summary>
         public static GameObject FindPath(string path)
         {
-            string[] parts = path.Trim('/').Split('/');
-            foreach (var r in roots.ToList())
-            {
-                if (r.name != parts[0]) continue;
-                var t = parts.Length == 1 ? r.transform : r.transform.Find(string.Join("/", parts.Skip(1)));
-                if (t != null) return t.gameObject;
-            }
-            return null;
+            string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            var all = roots.ToList().SelectMany(r => Matches(r.transform, parts, 0)).ToList();
+            return all.FirstOrDefault(go => go.activeInHierarchy) ?? all.FirstOrDefault();
+        }
+        static IEnumerable<GameObject> Matches(Transform t, string[] parts, int i)
+        {
+            if (t.name != parts[i]) return Enumerable.Empty<GameObject>();
+            if (i == parts.Length - 1) return new[] { t.gameObject };
+            return t.children.ToList().SelectMany(c => Matches(c, parts, i + 1));
         }
 
-        /// <summary>The active tree, two spaces a level, with each Text's text.</summary>
+        /// <summary>A finger's drag: moves the content of the ScrollRect at or above the object and raises its onValueChanged.</summary>
+        public static bool Drag(string path, float dx, float dy)
+        {
+            var go = FindPath(path);
+            if (go == null || !go.activeInHierarchy) { Console.WriteLine("drag: not on screen"); return false; }
+            for (var t = go.transform; t != null; t = t.parent)
+            {
+                var scroll = t.GetComponent<UI.ScrollRect>();
+                if (scroll == null || !scroll.isActiveAndEnabled) continue;
+                scroll.content.localPosition += new Vector3(dx, dy, 0);
+                scroll.onValueChanged.Invoke();
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>The active tree, two spaces a level, with each Text's text, and the local position, z rotation and Image sprite where set.</summary>
         public static string Dump()
         {
             var sb = new System.Text.StringBuilder();
@@ -517,6 +538,10 @@ namespace UnityEngine
             sb.Append(new string(' ', depth * 2)).Append(t.name);
             var text = t.GetComponent<UI.Text>();
             if (text != null && !string.IsNullOrEmpty(text.text)) sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+            if (t.localPosition != Vector3.zero) sb.Append(" at ").Append(t.localPosition);
+            if (t.localEulerAngles.z != 0) sb.Append(" turned ").Append(t.localEulerAngles.z.ToString("0.#"));
+            var image = t.GetComponent<UI.Image>();
+            if (image != null && image.sprite != null) sb.Append(" sprite ").Append(image.sprite.name);
             sb.AppendLine();
             foreach (var c in t.children.ToList()) DumpTree(c, depth + 1, sb);
         }

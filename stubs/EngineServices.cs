@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Application, PlayerPrefs, Resources, assets, audio, WWW, JsonUtility and logging.
-// Settings: GAME_DATA (persistentDataPath), GAME_LANGUAGE (systemLanguage), GAME_SCENES (scene folder).
+// Settings: GAME_DATA (persistentDataPath), GAME_LANGUAGE (systemLanguage), GAME_SCENES (scene folder), GAME_PLATFORM (platform).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,7 +39,14 @@ namespace UnityEngine
     public static class Application
     {
         public static int targetFrameRate;
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static RuntimePlatform platform
+        {
+            get
+            {
+                RuntimePlatform p;
+                return Enum.TryParse(Environment.GetEnvironmentVariable("GAME_PLATFORM"), out p) ? p : RuntimePlatform.Android;
+            }
+        }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static SystemLanguage systemLanguage
         {

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.Events): only the members the game's scripts use.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.Events
@@ -10,9 +11,19 @@ namespace UnityEngine.Events
     public class UnityEvent
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
+        /// <summary>The calls a view file wires, as the Inspector does: copied by Instantiate onto the copy's components; RemoveAllListeners keeps them.</summary>
+        internal readonly List<KeyValuePair<Object, MethodInfo>> persistent = new List<KeyValuePair<Object, MethodInfo>>();
         public void AddListener(UnityAction call) { calls.Add(call); }
         public void RemoveAllListeners() { calls.Clear(); }
-        public void Invoke() { foreach (var c in calls.ToArray()) c(); }
+        public void Invoke()
+        {
+            foreach (var p in persistent.ToArray()) if (p.Key != null) p.Value.Invoke(p.Key, null);
+            foreach (var c in calls.ToArray()) c();
+        }
+        internal void CopyTo(UnityEvent other, Dictionary<Object, Object> map)
+        {
+            foreach (var p in persistent) other.persistent.Add(new KeyValuePair<Object, MethodInfo>((Object)Object.Remap(p.Key, map), p.Value));
+        }
     }
 }
 
@@ -64,11 +75,15 @@ namespace UnityEngine.UI
         {
             if (interactable && isActiveAndEnabled) onClick.Invoke();
         }
+        internal override void CopyTo(Component other, Dictionary<Object, Object> map) { onClick.CopyTo(((Button)other).onClick, map); }
     }
 
+    /// <summary>A drag (Host.Drag) moves its content and raises onValueChanged.</summary>
     public class ScrollRect : MonoBehaviour
     {
         public RectTransform content;
+        public Events.UnityEvent onValueChanged { get; private set; } = new Events.UnityEvent();
+        internal override void CopyTo(Component other, Dictionary<Object, Object> map) { onValueChanged.CopyTo(((ScrollRect)other).onValueChanged, map); }
     }
 
     public class HorizontalLayoutGroup : MonoBehaviour

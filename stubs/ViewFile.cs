@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's prefab and scene files: reads the plain view format of ../shared/DESIGN.md
-// ("name [-] [: Component ...]" a line, two spaces of indent a level, ".Component.field = value" lines).
+// ("name [-] [: Component ...]" a line, two spaces of indent a level, ".Component.field = value" lines; a list's
+// entries split at '|' when it holds one, else at commas; asset fields take Resources paths; events take @path:Component.Method).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -79,6 +80,19 @@ namespace UnityEngine
             var pi = fi == null ? comp.GetType().GetProperty(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
             if (fi == null && pi == null) throw new InvalidDataException(file + ": " + comp.GetType().Name + " has no member " + member);
             Type mt = fi != null ? fi.FieldType : pi.PropertyType;
+            if (typeof(Events.UnityEvent).IsAssignableFrom(mt))
+            {
+                // "@path:Component.Method": that public method of that component becomes a listener.
+                int colon = value.LastIndexOf(':');
+                string[] call = value.Substring(colon + 1).Split('.');
+                Type tt = FindType(call[0]);
+                var target = tt == null ? null : ((GameObject)Convert(value.Substring(0, colon), typeof(GameObject), top, tops, file)).GetComponent(tt);
+                var method = target?.GetType().GetMethod(call[1], Type.EmptyTypes);
+                if (method == null) throw new InvalidDataException(file + ": no public " + call[1] + "() of a " + call[0] + " at " + value);
+                var ev = (Events.UnityEvent)(fi != null ? fi.GetValue(comp) : pi.GetValue(comp));
+                ev.persistent.Add(new KeyValuePair<Object, MethodInfo>(target, method));
+                return;
+            }
             object v = Convert(value, mt, top, tops, file);
             if (fi != null) fi.SetValue(comp, v); else pi.SetValue(comp, v);
         }
@@ -89,7 +103,8 @@ namespace UnityEngine
             if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
             {
                 Type et = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
-                var items = value.Length == 0 ? new string[0] : value.Split(',').Select(s => s.Trim()).ToArray();
+                // Entries are split at '|' when the value holds one (an entry may then hold commas), else at commas.
+                var items = value.Split(value.Contains('|') ? '|' : ',', StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).ToArray();
                 var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
                 foreach (var s in items) list.Add(Convert(s, et, top, tops, file));
                 if (!t.IsArray) return list;
@@ -100,6 +115,7 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(t))
             {
                 if (value.Length == 0 || value == "null") return null;
+                if (t == typeof(Sprite) || t == typeof(Texture2D) || t == typeof(AudioClip)) return Resources.Load(value, t);
                 string path = value.TrimStart('@');
                 Transform tr = path.Length == 0 ? top.transform : top.transform.Find(path);
                 if (tr == null)

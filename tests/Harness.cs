@@ -55,6 +55,7 @@ public abstract class GameTest : IDisposable
     {
         Environment.SetEnvironmentVariable("GAME_DATA", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
         Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
+        Environment.SetEnvironmentVariable("GAME_PLATFORM", null);
         Host.Reset();
         Server.Clear();
         GameManager.adShowLevelURL = GameManager.updataURL = GameManager.MoreGameURL = Server.Url;

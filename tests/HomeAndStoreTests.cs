@@ -207,6 +207,19 @@ public class StoreTests : ScreenTest
     }
 
     [Fact]
+    public void OnTheIPhoneTheStoreOffersRestoreAnsweredUnpaid()
+    {
+        Environment.SetEnvironmentVariable("GAME_PLATFORM", "IPhonePlayer");
+        Open("home");
+        Tap(H + "removeAd_btn");
+        Assert.Equal("Restore", TextOf(Items + "ReStore/buyBtn/Text"));
+        Tap(Items + "ReStore/buyBtn");
+        Assert.Null(Find(Shop));
+        Assert.Null(Find(Waiting));
+        Assert.Equal(0, PlayerPrefs.GetInt("allTip") + PlayerPrefs.GetInt("ads"));
+    }
+
+    [Fact]
     public void APaidGoldPurchaseAddsTwentyGold()
     {
         Store.SetPaid("coins");

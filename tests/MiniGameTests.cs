@@ -161,4 +161,15 @@ public class MiniGameTests : LevelTest
         Assert.Equal(6, Lit(g + "ok"));
         Assert.True(Shown(g + "done"));
     }
+
+    [Fact]
+    public void NumbersSwappedIntoTheAnswerOpenAndAWrongOrderKeepsItShut()
+    {
+        var g = CloseUp("mg_swap");
+        Taps(g, "1", "2");
+        Assert.True(Shown(g + "1/2") && Shown(g + "2/1"));
+        Assert.False(Shown(g + "done"));
+        Taps(g, "2", "3");
+        Assert.True(Shown(g + "done"));
+    }
 }

@@ -8,8 +8,6 @@ public abstract class RoomTest : GameTest
     protected static SQLManager Db { get { return SQLManager.GetInstance(); } }
     protected static void Enter() { Open("gameScene"); Wait(1.1f); }
     protected static scenePanel_common Scene1 { get { return Find(Room).GetComponent<scenePanel_common>(); } }
-    /// <summary>The Inspector value of a close-up step that the view format can't hold (entries with commas).</summary>
-    protected static T Step<T>(string prefab, string step) { return ((GameObject)Resources.Load("game1/scene/" + prefab)).transform.Find(step).GetComponent<T>(); }
 }
 
 public class RoomTests : RoomTest
@@ -82,17 +80,19 @@ public class RoomTests : RoomTest
     public void CloseUpStepChecksProgressSkipIsAnsweredUnpaidThenCompletesUpdatesTheRoomAndClosesItself()
     {
         PurchaseManager.GetInstance();
-        var step = Step<baseGuizi>("s1_guizi1", "lock");
-        step.checkStringList = new[] { "1,5" };
-        step.Overed_Open_guizi_stringList = new[] { "2,1,1" };
         Db.AddItem("L1_lazhu", 1, 1);
         Enter();
         Tap(Room + "btn_1");
+        var step = Find(Up + "s1_guizi1/lock").transform;
         Assert.Equal("Skip $0.99", TextOf(Up + "s1_guizi1/lock/pass/Text"));
         Tap(Up + "s1_guizi1/lock/pass");
         Assert.Equal("You can't do that yet.", TextOf("Canvas_ui/Root/tipPanel(Clone)/info/Text"));
         Db.SaveOverGuiZi(1, 1, 5, 1);
         Tap(Up + "s1_guizi1/lock/pass");
+        Assert.NotSame(step, GameManager.xiaoGameTR);
+        Db.SaveOverGuiZi(1, 2, 3, 1);
+        Tap(Up + "s1_guizi1/lock/pass");
+        Assert.Same(step, GameManager.xiaoGameTR);
         Assert.Null(GameManager.waitingPanel);
         Assert.False(Shown(Up + "s1_guizi1/open"));
 

@@ -49,26 +49,26 @@ public class WidgetTests : LevelTest
         CloseUp("mg_anim");
         string a = P + "mg_anim/";
         var frames = Find(a + "frames").GetComponent<Image>();
-        frames.GetComponent<playImageAni>().images.AddRange(new[] { Resources.Load<Sprite>("f1"), Resources.Load<Sprite>("f2") });
         Wait(0.6f);
         Assert.True(Shown(a + "b/done"));
-        Assert.Equal("f1", frames.sprite.name);
-        Wait(0.5f);
-        Assert.Equal("f2", frames.sprite.name);
-        Assert.False(Shown(a + "done"));
-        Wait(0.5f);
+        foreach (var f in new[] { "f1", "f2", "f3" })
+        {
+            Assert.Equal(f, frames.sprite.name);
+            Assert.False(Shown(a + "done"));
+            Wait(0.5f);
+        }
         Assert.True(Shown(a + "done"));
     }
 
     [Fact]
-    public void MapLayersFollowTheScrollAndS5KeepsItsOffset()
+    public void DraggedMapLayersFollowTheScrollAndS5ReopensAtTheDraggedOffset()
     {
-        PlayerPrefs.SetFloat("s5Position", -80);
+        var xs = new[] { "m/c", "m/s1", "m/s2", "m5/c", "m5/s1" };
         CloseUp("mg_map");
-        Assert.Equal(new[] { -50f, 50f, 100f, -80f, 20f }, new[] { "m/c", "m/s1", "m/s2", "m5/c", "m5/s1" }.Select(p => Find(P + "mg_map/" + p).transform.localPosition.x));
-        Find(P + "mg_map/m5/c").transform.localPosition = new Vector3(-30, 0, 0);
-        Open("home");
-        Assert.Equal(-30f, PlayerPrefs.GetFloat("s5Position"));
+        Assert.True(Host.Drag(P + "mg_map/m/c", -30, 0) && Host.Drag(P + "mg_map/m5", 20, 0));
+        Assert.Equal(new[] { -80f, 20f, 40f, -30f, 70f }, xs.Select(p => Find(P + "mg_map/" + p).transform.localPosition.x));
+        CloseUp("mg_map");
+        Assert.Equal(new[] { -50f, 50f, 100f, -30f, 70f }, xs.Select(p => Find(P + "mg_map/" + p).transform.localPosition.x));
     }
 
     [Fact]
