@@ -141,7 +141,7 @@ public class GameManager : MonoBehaviour
     IEnumerator UpADLevelConfig()
     {
 
-        string random = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
 
         WWW www = new WWW(adShowLevelURL + "/" + GameID + ".txt" + "?v=" + random);
         yield return www;
@@ -185,7 +185,7 @@ public class GameManager : MonoBehaviour
     IEnumerator UploadConfig()
     {
 
-        string random = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
 
         WWW www = new WWW(updataURL + "/" + GameID + ".txt" + "?v=" + random);
         yield return www;
@@ -258,7 +258,7 @@ public class GameManager : MonoBehaviour
 
         NetTimeId = timerManager.GetInstance().addTimer(2, 1, showNoNetPanel);
 
-        if (Application.systemLanguage == SystemLanguage.Chinese)
+        if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified)
         {
             adshowLevel.showUnityInterstitial = 1;
             adshowLevel.showGoogleInterstitial = 2;

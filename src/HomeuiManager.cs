@@ -253,7 +253,10 @@ public class HomeuiManager: MonoBehaviour
             }
         }
         // Find returns the first child with that name, so with duplicates only one row is removed.
-        DestroyObject(itemRoot.Find(itemName).gameObject);
+        // The row is detached first, as in initItemRoot, so the count below no longer holds it.
+        Transform row = itemRoot.Find(itemName);
+        row.SetParent(null, false);
+        DestroyObject(row.gameObject);
         if (itemRoot.childCount < 5)
         {
             itemRoot.parent.parent.gameObject.GetComponent<ScrollRect>().enabled = false;
@@ -327,9 +330,9 @@ public class HomeuiManager: MonoBehaviour
             {
                 print(list[i]);
                 print("没有找到资源");
-                // A missing sprite stops filling the list, and the remaining rows keep the
-                // template name "item".
-                return;
+                // A missing sprite takes the default icon, as in initAddItem, so the row is still
+                // named and clickable.
+                spr = Resources.Load("default", typeof(Sprite)) as Sprite;
             }
             itemRoot.GetChild(i).name = list[i];
             GameObject image = itemRoot.GetChild(i).Find("daoju").gameObject;
@@ -355,10 +358,16 @@ public class HomeuiManager: MonoBehaviour
             {
                 tr.Find("Image_jihuo").gameObject.SetActive(false);
                 gameSceneManager.instance.onSelectItem(null);
+                return;
             }
         }
+        else
+        {
+            // No row: nothing is selected.
+            gameSceneManager.instance.onSelectItem(null);
+            return;
+        }
         
-        // This runs even for an empty slot, so the null selection set just above is overwritten.
         gameSceneManager.instance.onSelectItem(tr.gameObject);
         hasEvent(tr.name);
     }

@@ -60,7 +60,7 @@ public class MoreGameManager : MonoBehaviour
     IEnumerator UploadConfig()
     {
         // The timestamp makes each request URL differ, so HTTP caches do not serve an old config.
-        string random = DateTime.Now.ToString("yyyymmddhhmmss");
+        string random = DateTime.Now.ToString("yyyyMMddHHmmss");
         WWW www = new WWW(GameManager.MoreGameURL + "/config.txt?v=" + random);
         yield return www;
         if (!string.IsNullOrEmpty(www.error))
@@ -76,7 +76,8 @@ public class MoreGameManager : MonoBehaviour
         {
             isHaveInfo = true;
             // Each line is "value|key|gameId". Lines with fewer than three fields are skipped, and
-            // entries for this game's own GameID are left out.
+            // entries for this game's own GameID are left out. A key listed again keeps its last
+            // value.
             string[] s = www.text.Split('\n');
             for(int i=0;i<s.Length; i++)
             {
@@ -89,7 +90,7 @@ public class MoreGameManager : MonoBehaviour
                 }
                 if(sss[2] != GameManager.GameID)
                 {
-                    urlList.Add(sss[1], sss[0]);
+                    urlList[sss[1]] = sss[0];
                 }                
             }
             configDownLoadOver();
@@ -97,6 +98,16 @@ public class MoreGameManager : MonoBehaviour
     }
     void configDownLoadOver()
     {
+        // With no other game listed no icon is fetched, so the subscriber is told here that there
+        // is nothing to show.
+        if (urlList.Count == 0)
+        {
+            isHaveInfo = false;
+            if (downLodeOver != null)
+            {
+                downLodeOver(isHaveInfo);
+            }
+        }
         foreach(string s in urlList.Keys)
         {
             StartCoroutine(downLoadImage(s));
@@ -107,13 +118,13 @@ public class MoreGameManager : MonoBehaviour
     /// </summary>
     IEnumerator downLoadImage(string index)
     {
-        string random = DateTime.Now.ToString("yyyymmddhhmmss");
+        string random = DateTime.Now.ToString("yyyyMMddHHmmss");
         string listUrl = GameManager.MoreGameURL + index + ".PNG?v=" + random;
         WWW www = new WWW(listUrl);
         yield return www;
         Texture2D SpriteNetW = www.texture;
         Sprite sp = Sprite.Create(SpriteNetW, new Rect(0.0f, 0.0f, SpriteNetW.width, SpriteNetW.height), new Vector2(0.5f, 0.5f));
-        iconInfo.Add(int.Parse(index), sp);
+        iconInfo[int.Parse(index)] = sp;
         // The callback fires only after every listed icon has arrived.
         if (iconInfo.Count == urlList.Count)
         {

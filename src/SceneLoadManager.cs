@@ -46,17 +46,18 @@ public class SceneLoadManager : MonoBehaviour
     public void onLoadeOver()
     {
         changeScene();
-        StartCoroutine(reqNextVideo());
+        // Run on the kept ad object, as this loading screen is gone once the next scene is in.
+        ad_script.GetInstance().StartCoroutine(reqNextVideo());
 
     }
     void changeScene()
     {
         // A level of zero leaves the scene unchanged.
-        if (GameManager.cur_level > 0)
+        if (GameManager.cur_level > 0 && GameManager.cur_level <= GameManager.Max_level)
         {
             Application.LoadLevelAsync("gameScene");
         }
-        else if(GameManager.cur_level < 0)
+        else if(GameManager.cur_level < 0 || GameManager.cur_level > GameManager.Max_level)
         {
             Application.LoadLevelAsync("home");
         }

@@ -406,6 +406,9 @@ public class baseGuizi : MonoBehaviour {
         for (int j = 0; j < 完成后要关闭的物体列表.Length; j++)
         {
             GameObject tr = 完成后要关闭的物体列表[j];
+            // An empty slot in the list is skipped, as in the list above.
+            if (tr == null)
+                continue;
             string sb = string.Empty;
             if (tr.GetComponent<baseGuizi>() != null)
             {

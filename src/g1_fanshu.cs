@@ -68,7 +68,7 @@ public class g1_fanshu : baseGuizi
                 Transform itemTrans = cur_selectOBJ.transform.Find("daoju");
                 // The copy flies from the inventory slot to the button, then is destroyed.
                 Transform ItemClone = GameObject.Instantiate(itemTrans,itemTrans.position,itemTrans.rotation,uiManager.instance.transform);
-                ItemClone.SetParent(transform,false);
+                ItemClone.SetParent(transform,true);
                 // The visible item and hasZhi are set after 0.5 s, matching the length of the
                 // move.
                 timerManager.GetInstance().addTimer(0.5f, op11, itemRoot.Find(cur_selectOBJ.name));
@@ -93,7 +93,11 @@ public class g1_fanshu : baseGuizi
             else
             {
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-                openGuizi();
+                // Only a lock that needs no item opens without one.
+                if (useItemName == string.Empty)
+                {
+                    openGuizi();
+                }
             }
         }
     }

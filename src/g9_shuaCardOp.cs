@@ -39,6 +39,9 @@ public class g9_shuaCardOp : baseGuizi
     private void UseCard()
     {
         
+        // A card is not taken while the last one's animation plays.
+        if (notUse)
+            return;
         GameObject cur_selectOBJ = gameSceneManager.instance.GetSelectOBJ();
         if (cur_selectOBJ != null && useList.Contains(cur_selectOBJ.name))
         {
@@ -46,7 +49,7 @@ public class g9_shuaCardOp : baseGuizi
             // notUse is set here and cleared when the animation ends.
             notUse = true;
             Transform itemTrans = cur_selectOBJ.transform.Find("daoju");
-            Transform ItemClone = GameObject.Instantiate(itemTrans,itemTrans.localPosition,itemTrans.rotation,itemTrans.parent);
+            Transform ItemClone = GameObject.Instantiate(itemTrans,itemTrans.position,itemTrans.rotation,itemTrans.parent);
             ItemClone.SetParent(uiManager.instance.transform,true);
             ItemClone.DOLocalMove(clickBtn.localPosition, 0.5f).OnKill(() =>
             {
@@ -54,9 +57,8 @@ public class g9_shuaCardOp : baseGuizi
                 showAnim();
             });
 
-            // A wrong card resets progress to 0. If ansStr has fewer entries than index needs, the
-            // lookup throws.
-            if (cur_selectOBJ.name == ansStr[index])
+            // A wrong card resets progress to 0, and so does any card once every answer is in.
+            if (index < ansStr.Length && cur_selectOBJ.name == ansStr[index])
             {
                 index++;
             }

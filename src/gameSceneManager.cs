@@ -9,7 +9,7 @@ public class gameSceneManager : MonoBehaviour {
     private GameObject itemShowPanel;
     public GameObject UIPanel;
     public int cruLevel = 1;
-    private string nowTX; //当前场景的TX 
+    private string nowTX = string.Empty; //当前场景的TX 
 
     public Dictionary<string, GameObject> GlobalOBJ = new Dictionary<string, GameObject>();
     public List<string> itemList = new List<string>();
@@ -19,8 +19,8 @@ public class gameSceneManager : MonoBehaviour {
         //进入游戏加载
         if (GameManager.cur_level!=122)
         {
-            // Level 122 skips loading a start panel here, so nowTX stays unset for that level and
-            // Start must cope with a null value.
+            // Level 122 skips loading a start panel here, so nowTX stays empty for that level and
+            // Start opens nothing more.
             string name = "scene" + GameManager.GetInstance().GetCurScene();
             nowTX = GameManager.GetInstance().GetCurSceneTX();
             showPanel(name);
@@ -119,8 +119,7 @@ public class gameSceneManager : MonoBehaviour {
             print("请初始化uiManager！");
             return;
         }
-        // This adds the inherited object name, not itemName, to itemList.
-        itemList.Add(name);
+        itemList.Add(itemName);
         uiManager.instance.GetItem(item,itemName,dontDestoryItemByLoad,useTimes);
     }
     
@@ -149,14 +148,13 @@ public class gameSceneManager : MonoBehaviour {
     }
     void lookItem()
     {
-        // The first call creates the panel and sends showItem; the following check then sends it
-        // again, so a new panel gets showItem twice.
+        // The first call creates the panel and sends showItem; later calls send it to that panel.
         if (itemShowPanel==null)
         {
             itemShowPanel = showPanel("itemShow");
             itemShowPanel.gameObject.SendMessage("showItem", seleOBJ.name);
         }
-        if (itemShowPanel!=null)
+        else
         {
             itemShowPanel.gameObject.SendMessage("showItem", seleOBJ.name);
         }

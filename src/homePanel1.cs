@@ -153,7 +153,8 @@ public class homePanel : MonoBehaviour {
         }
     }
     void OnDestroy() {
-
+        // The more-games list may still be loading; its callback must not reach this panel.
+        MoreGameManager.downLodeOver -= callbc;
     }
     public void Click(GameObject go) {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");

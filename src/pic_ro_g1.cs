@@ -72,8 +72,8 @@ public class pic_ro_g1 : baseGuizi
         init();
     }
     /// <summary>
-    /// The restart button wobbles 30 degrees and back. Only pieces 1 to 3 have their counters and
-    /// rotation reset.
+    /// The restart button wobbles 30 degrees and back. Every piece the puzzle has gets its counter
+    /// and rotation reset.
     /// </summary>
     void Click1(Transform tr)
     {
@@ -85,9 +85,15 @@ public class pic_ro_g1 : baseGuizi
         star1 = 0;
         star2 = 0;
         star3 = 0;
+        star4 = 0;
+        star5 = 0;
+        star6 = 0;
         btn1.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.2f);
-        btn2.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.2f);
-        btn3.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.2f);
+        if (btn2) btn2.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.2f);
+        if (btn3) btn3.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.2f);
+        if (btn4) btn4.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.2f);
+        if (btn5) btn5.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.2f);
+        if (btn6) btn6.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.2f);
     }
     void init()
     {

@@ -65,8 +65,8 @@ public class putItem_op : baseGuizi
             useList.Add(str[i]);
 
             // Empty entries, such as one from a trailing comma, are skipped. A saved placement
-            // re-shows its child on load.
-            if (str[i] != string.Empty && SQLManager.GetInstance().GetPutItemState(str[i], LevelInGame, sceneInGame))
+            // (saved under the name plus putItem_itemKey) re-shows its child on load.
+            if (str[i] != string.Empty && SQLManager.GetInstance().GetPutItemState(str[i] + putItem_itemKey, LevelInGame, sceneInGame))
             {
                 itemRoot.Find(str[i]).gameObject.SetActive(true);
             }
@@ -107,7 +107,7 @@ public class putItem_op : baseGuizi
                 if (putFlyAnim)
                 {
                     Transform objtr = itemObj.transform.Find("daoju");
-                    Transform ItemClone = Instantiate(objtr, objtr.localPosition, objtr.rotation, objtr.parent) as Transform;
+                    Transform ItemClone = Instantiate(objtr, objtr.position, objtr.rotation, objtr.parent) as Transform;
                     ItemClone.SetParent(uiManager.instance.transform, true);
 
                     // The child is shown after 0.5 seconds, matching the length of the fly tween,

@@ -190,9 +190,8 @@ public class putItem_op_canGet : baseGuizi
         }
 
         GameObject itemObj = gameSceneManager.instance.GetSelectOBJ();
-        // A substring match against the whole useItems string: any selected name contained in it
-        // is accepted.
-        if (itemObj != null && useItems.Contains(itemObj.name))
+        // Only a name listed in useItems is accepted.
+        if (itemObj != null && Array.IndexOf(useItems.Split(','), itemObj.name) >= 0)
         {
             if (!GetCanOp())
             {

@@ -68,7 +68,7 @@ public class putItem_op_zaldemex : baseGuizi {
                 if (putFlyAnim) {
                     Transform tr_it = selectOBJ.transform.Find("daoju");
                     Transform ItemClone = Instantiate(tr_it, tr_it.position, tr_it.rotation, uiManager.instance.transform);
-                    ItemClone.SetParent(transform, false);
+                    ItemClone.SetParent(transform, true);
                     // The 0.5 s timer matches the 0.5 s move, so the placed child appears as the
                     // flying copy arrives.
                     timerManager.GetInstance().addTimer(0.5f, op11, itemRoot.Find(selectOBJ.name));

@@ -382,16 +382,16 @@ public class readMessagePanel : MonoBehaviour {
 
     /// <summary>
     /// showTextNext and showTextNext1 chain each other through OnKill, making "&gt;&gt;&gt;" blink
-    /// with no end for as long as the panel lives.
+    /// for as long as the panel lives; the chain ends once its text is destroyed.
     /// </summary>
     void showTextNext()
     {
-        nextText.DOText(string.Empty, 0.5f).OnKill(() => { showTextNext1(); });
+        nextText.DOText(string.Empty, 0.5f).OnKill(() => { if (nextText != null) showTextNext1(); });
     }
     //用来柔和
     void showTextNext1()
     {
-        nextText.DOText(">>>", 0.5f).OnKill(()=> { showTextNext(); });
+        nextText.DOText(">>>", 0.5f).OnKill(()=> { if (nextText != null) showTextNext(); });
     }
 
     void changeImage(Transform tr,string index)
@@ -449,6 +449,8 @@ public class readMessagePanel : MonoBehaviour {
             // OnKill, which runs the callback and then destroys the panel.
             if (taskIndex == talkList.Count)
             {
+                // Pass is hidden too, so the closing fade can't start a second close.
+                passBtn.gameObject.SetActive(false);
                 avatar.DOLocalMoveX(799, 0.4f, false);
                 other.DOLocalMoveX(1000, 0.5f, false);
                 talkImage.DOColor(new Color(1, 1, 1, 0f), 0.3f).SetEase(Ease.Linear).OnKill(() => { close(); });
@@ -460,6 +462,7 @@ public class readMessagePanel : MonoBehaviour {
         }
         else if (tran == passBtn) {
             passBtn.gameObject.SetActive(false);
+            nextBtn.gameObject.SetActive(false);
 
 
 

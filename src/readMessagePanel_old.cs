@@ -94,12 +94,12 @@ public class readMessagePanel_old : MonoBehaviour {
     }
     void showTextNext()
     {
-        nextText.DOText(string.Empty, 0.5f).OnKill(() => { showTextNext1(); });
+        nextText.DOText(string.Empty, 0.5f).OnKill(() => { if (nextText != null) showTextNext1(); });
     }
     //用来柔和
     void showTextNext1()
     {
-        nextText.DOText(">>>", 0.5f).OnKill(()=> { showTextNext(); });
+        nextText.DOText(">>>", 0.5f).OnKill(()=> { if (nextText != null) showTextNext(); });
     }
 
     void changeImage(Transform tr,string index)
@@ -249,6 +249,8 @@ public class readMessagePanel_old : MonoBehaviour {
             // so taskIndex cannot be stepped past the list.
             if (taskIndex == talkList.Count)
             {
+                // Pass is hidden too, so the closing fade can't start a second close.
+                passBtn.gameObject.SetActive(false);
                 avatar.DOLocalMoveX(-1000, 0.5f, false);
                 other.DOLocalMoveX(1000, 0.5f, false);
                 talkImage.DOColor(new Color(1, 1, 1, 0f), 0.3f).SetEase(Ease.Linear).OnKill(() => { close(); });
@@ -259,6 +261,7 @@ public class readMessagePanel_old : MonoBehaviour {
         }
         else if (tran == passBtn) {
             passBtn.gameObject.SetActive(false);
+            nextBtn.gameObject.SetActive(false);
 
             avatar.DOLocalMoveX(-1000, 0.5f, false);
             other.DOLocalMoveX(1000, 0.5f, false);

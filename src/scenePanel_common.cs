@@ -423,9 +423,8 @@ public class scenePanel_common : MonoBehaviour
             }
             
         }
-        // This covers eventOver1..eventOver4 only, so eventOver5 is never restored here. Each pass
-        // raises slot 1's event with that event's value, so valueChange1 listeners can fire up to
-        // four times per restore.
+        // This covers eventOver1..eventOver4 only, so eventOver5 is never restored here. Then slot
+        // 1's listeners are told slot 1's restored state, once.
         for (int i = 1; i < 5; i++)
         {
             int OverMe1 = SQLManager.GetInstance().GetOverEvent(GameManager.cur_level, Cur_scene, i);
@@ -436,8 +435,8 @@ public class scenePanel_common : MonoBehaviour
             }
             // Reflection again: each public field "eventOver" + i must exist.
             this.GetType().GetField("eventOver" + i).SetValue(this, OverItem);
-            changeValueEvent(1, OverItem);
         }
+        changeValueEvent(1, isOver1);
 
        // Items placed in sceneOBJ1..sceneOBJ8 are only ever switched on here, never off, so a
        // placed item stays visible for the life of this object. All eight roots must exist under

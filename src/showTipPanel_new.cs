@@ -56,7 +56,7 @@ public class showTipPanel_new : MonoBehaviour
         this.talkID = talkID;
         talkinfo = GameTIshi.getInfo(talkID);
         talkText.text = talkinfo;
-        talkImage.DOFade(1, 0);//默认透明度是0
+        talkImage.DOFade(0, 0);//默认透明度是0
         talkImage.DOFade(1, 0.5f);
         timeID = timerManager.GetInstance().addTimer(showTime, over);
     }

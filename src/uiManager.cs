@@ -543,12 +543,13 @@ public class uiManager : MonoBehaviour
 	
 	public void initItemRoot(int item_count)
 	{
-		for (int i = 0; i < itemRoot.childCount; i++)
+		for (int i = itemRoot.childCount - 1; i >= 0; i--)
 		{
-			// Always removes child 0, because Destroy is deferred and the children do not shift
-			// within this frame. The loop bound is read again on each pass and does not shrink, so
-			// every existing slot is destroyed once.
-			Destroy(itemRoot.GetChild(0).gameObject);
+			// Each slot is detached before Destroy, which is deferred to the end of the frame, so
+			// the new slots below are children 0 and on at once.
+			Transform child = itemRoot.GetChild(i);
+			child.SetParent(null, false);
+			Destroy(child.gameObject);
 		}
 
 		int h = 0;
@@ -593,9 +594,9 @@ public class uiManager : MonoBehaviour
 			{
 				print(list[i]);
 				print("没有找到资源");
-				// Stops at the first item with no sprite, so every later slot stays blank and
-				// unnamed.
-				return;
+				// An item with no sprite takes the default icon, as in initAddItem, so its slot is
+				// still named and clickable.
+				sprite = Resources.Load("default", typeof (Sprite)) as Sprite;
 			}
 
 			itemRoot.GetChild(i).name = list[i];
@@ -621,14 +622,19 @@ public class uiManager : MonoBehaviour
 		if (tr != null)
 		{
 			tr.Find("Image_jihuo").gameObject.SetActive(true);
-			// A slot still named "item" is empty. Its highlight is cleared again and the selection
-			// is reset before the call below passes the slot itself.
+			// A slot still named "item" is empty. Its highlight and the selection are cleared.
 			if (tr.name == "item")
 			{
 				tr.Find("Image_jihuo").gameObject.SetActive(false);
 				gameSceneManager.instance.onSelectItem(null);
-				
+				return;
 			}
+		}
+		else
+		{
+			// No slot: nothing is selected.
+			gameSceneManager.instance.onSelectItem(null);
+			return;
 		}
 
 		gameSceneManager.instance.onSelectItem(tr.gameObject);

@@ -57,6 +57,36 @@ public class HomeTests : ScreenTest
     }
 
     [Fact]
+    public void AGameListedTwiceOrAskedForTwiceLoadsOnceAndAListWithNoOtherGameStillAnswers()
+    {
+        Server.Serve("config.txt", "http://a|7|501\nhttp://b|7|501\n");
+        Server.Serve("7.PNG", "");
+        bool? told = null;
+        MoreGameManager.GetInstance().DownLoadConfig(ok => told = ok);
+        MoreGameManager.GetInstance().DownLoadConfig(ok => told = ok);
+        Until(() => told != null);
+        Assert.True(told);
+        Assert.Equal(new[] { 7 }, MoreGameManager.GetInstance().iconInfo.Keys.ToArray());
+        Host.Reset();
+        Server.Serve("config.txt", "http://own|8|500\nbad\n");
+        told = null;
+        MoreGameManager.GetInstance().DownLoadConfig(ok => told = ok);
+        Until(() => told != null);
+        Assert.False(told);
+    }
+
+    [Fact]
+    public void LeavingHomeBeforeTheGamesListArrivesIsQuiet()
+    {
+        Server.Serve("config.txt", "http://a|7|501\n");
+        Server.Serve("7.PNG", "");
+        Open("home");
+        Tap(H + "start_btn");
+        Until(() => MoreGameManager.GetInstance().iconInfo.Count == 1);
+        Assert.DoesNotContain("Exception", Log());
+    }
+
+    [Fact]
     public void ButtonsOpenPanelsLinksAndAFinishedGameOffersARestart()
     {
         PlayerPrefs.SetInt("IsPassOver", 1);
@@ -121,6 +151,19 @@ public class HomeTests : ScreenTest
         Wait(1.1f);
         Assert.Equal("gameScene", Scene);
         Assert.DoesNotContain("shows video", Log());
+    }
+
+    [Fact]
+    public void TheNextVideoIsRequestedTenSecondsAfterOneIsPlayed()
+    {
+        PlayerPrefs.SetInt("curLevel", 3);
+        Open("home");
+        Tap(H + "start_btn");
+        Host.Frame();
+        Assert.Equal("gameScene", Scene);
+        Assert.False(ad_script.GetInstance().theVideoIsOK);
+        Wait(10.1f);
+        Assert.True(ad_script.GetInstance().theVideoIsOK);
     }
 }
 

@@ -11,6 +11,7 @@ public class ItemTests : RoomTest
     {
         Enter();
         gameSceneManager.instance.getItem(Find(Room + "getItemRoot/L1_lazhu").transform, "L1_lazhu", false, 2);
+        Assert.Equal(new[] { "L1_lazhu" }, gameSceneManager.instance.itemList);
         Assert.Equal(2, Db.GetItemCount("L1_lazhu"));
         Assert.True(Shown("Canvas_ui/Root/uiPanel/L1_lazhu(Clone)"));
         Assert.Null(Find(Bar + "L1_lazhu"));
@@ -25,6 +26,17 @@ public class ItemTests : RoomTest
         gameSceneManager.instance.useItem("L1_lazhu");
         Assert.Null(Find(Bar + "L1_lazhu"));
         Assert.Equal(0, Db.GetItemCount("L1_lazhu"));
+    }
+
+    [Fact]
+    public void ComposingTwoItemsLeavesOnlyTheResultInTheBar()
+    {
+        Enter();
+        gameSceneManager.instance.getItem("L1_lazhu");
+        gameSceneManager.instance.getItem("s2_key");
+        gameSceneManager.instance.composeItem("L1_lazhu", "s2_key", "g1_tieguan");
+        Host.Frame();
+        Assert.Equal(new[] { "g1_tieguan" }, Find(Bar).transform.Cast<Transform>().Select(t => t.name));
     }
 
     [Fact]
@@ -57,7 +69,7 @@ public class ItemTests : RoomTest
         Tap(Room + "btn_3");
         Tap(Bar + "L1_lazhu");
         Tap(P + "put/click");
-        Assert.True(Shown(P + "put/itemRoot/L1_lazhu") && Db.GetPutItemState("L1_lazhu", 1, 1));
+        Assert.True(Shown(P + "put/itemRoot/L1_lazhu") && Db.GetPutItemState("L1_lazhu_a", 1, 1));
         Assert.Null(Find(Bar + "L1_lazhu"));
         Tap(P + "return");
         Tap(Room + "btn_3");

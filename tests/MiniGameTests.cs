@@ -85,6 +85,8 @@ public class MiniGameTests : LevelTest
         SQLManager.GetInstance().AddItem("L1_lazhu", 1, 1);
         var g = CloseUp("mg_lock");
         Assert.True(Shown(P + "mg_lock/page/1"));
+        Tap(g + "click");
+        Assert.False(Shown(g + "done"));
         Taps(Bar, "L1_lazhu");
         Tap(g + "click");
         Wait(0.6f);
@@ -100,17 +102,21 @@ public class MiniGameTests : LevelTest
     }
 
     [Fact]
-    public void FourCardsInTheRightOrderGiveTheItem()
+    public void FourCardsInTheRightOrderGiveTheItemOnceAndALaterCardNothing()
     {
         SQLManager.GetInstance().AddItem("L1_lazhu", 1, 1);
         SQLManager.GetInstance().AddItem("L1_1_ruyuanZM", 1, 1);
         var g = CloseUp("mg_card");
-        foreach (var card in new[] { "L1_lazhu", "L1_1_ruyuanZM", "L1_1_ruyuanZM", "L1_lazhu" }) { Tap(Bar + card); Tap(g + "click"); }
+        foreach (var card in new[] { "L1_lazhu", "L1_1_ruyuanZM", "L1_1_ruyuanZM", "L1_lazhu" }) { Wait(1.6f); Tap(Bar + card); Tap(g + "click"); }
+        Tap(g + "click");
         Wait(0.6f);
         Assert.True(Shown(g + "anim"));
         Wait(1f);
         Assert.False(Shown(g + "anim"));
         Assert.Contains("L2_fangka", SQLManager.GetInstance().GetInventory().ToArray());
+        Tap(g + "click");
+        Wait(1.6f);
+        Assert.Single(Find(Bar).transform.Cast<Transform>(), t => t.name == "L2_fangka");
     }
 
     [Fact]

@@ -38,6 +38,18 @@ public class RoomTests : RoomTest
     }
 
     [Fact]
+    public void ARoomShownAgainTellsSlot1ListenersItsSavedStateOnce()
+    {
+        Db.SaveOverGuiZi(1, 1, 1, 1);
+        Enter();
+        var told = new System.Collections.Generic.List<bool>();
+        Scene1.valueChange1 += v => told.Add(v);
+        Tap(Room + "btn_1");
+        Tap(Up + "s1_guizi1/return");
+        Assert.Equal(new[] { true }, told);
+    }
+
+    [Fact]
     public void PanelStackHidesTheOneBelowStepsBackOnceAPerCallAndDestroysOnlyAutoDestroyPanels()
     {
         Enter();

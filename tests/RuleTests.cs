@@ -79,6 +79,10 @@ public class HomeBarTests : GameTest
         Tap("Canvas_ui/Root/HomeBar(Clone)/itemRoot/root/Viewport/root/L1_key");
         Assert.True(Shown("Canvas_ui/Root/HomeBar(Clone)/itemRoot/root/Viewport/root/L1_key/Image_jihuo"));
         Assert.Equal("L1_key", gameSceneManager.instance.GetSelectOBJ().name);
+        home.selectItem(null);
+        Assert.Null(gameSceneManager.instance.GetSelectOBJ());
+        uiManager.instance.selectItem(Find("Canvas_ui/Root/uiPanel/itemRoot/root/Viewport/root/item").transform);
+        Assert.Null(gameSceneManager.instance.GetSelectOBJ());
         home.deleItem("L1_key");
         Host.Frame();
         Assert.Null(Find("Canvas_ui/Root/HomeBar(Clone)/itemRoot/root/Viewport/root/L1_key"));
