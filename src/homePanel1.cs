@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using com.json;
+using LitJson;
 
 /// <summary>
 /// Home menu; buttons not set in the Inspector are found by path in Start, and every button routes
