@@ -155,7 +155,7 @@ public class readMessagePanel : MonoBehaviour {
 
         // Must run before the first line is shown, because showTalkAvatar looks up slots in
         // TalkSequence.
-        doSomething();
+        initTalkAvatars();
 
         showTextNext1();
         showAvatar();
@@ -165,7 +165,7 @@ public class readMessagePanel : MonoBehaviour {
     /// Collects each distinct non-player speaker in order of first appearance and places a greyed
     /// portrait in its slot; a fifth distinct speaker would index past the four slots.
     /// </summary>
-    private void doSomething()
+    private void initTalkAvatars()
     {
         List<string> avatarIDs = new List<string>();
 
