@@ -833,7 +833,7 @@ public class GameManager : MonoBehaviour
         int count = PlayerPrefs.GetInt("goldCount", 3);
         count = addCount + count;
         PlayerPrefs.SetInt("goldCount", count);
-        addGold(count = getGoldCount());
+        addGold(getGoldCount());
 
         if (homePanel.instance != null)
         {
@@ -846,7 +846,7 @@ public class GameManager : MonoBehaviour
         int count = PlayerPrefs.GetInt("goldCount", 3);
         count = addCount + count;
         PlayerPrefs.SetInt("goldCount", count);
-        addGold(count = getGoldCount());
+        addGold(getGoldCount());
 
         if (homePanel.instance != null)
         {
@@ -886,7 +886,7 @@ public class GameManager : MonoBehaviour
 
         closeWaiting_();
         GameObject obj = Resources.Load("Prefabs/public/waiting") as GameObject;
-        obj = Instantiate(obj) as GameObject;
+        obj = Instantiate(obj);
 
         if (gameSceneManager.instance == null && seleLevelPanel.instance == null)
         {

@@ -387,7 +387,7 @@ public class HomeuiManager: MonoBehaviour
         
         // The pickup is copied so the scene object is left in place; the copy flies to the centre
         // at double size.
-        GameObject go = Instantiate(item.gameObject, item.position,item.rotation,item.parent) as GameObject;
+        GameObject go = Instantiate(item.gameObject, item.position,item.rotation,item.parent);
         item = go.transform;
         item.SetParent(transform, true);
         item.gameObject.SetActive(true);

@@ -107,7 +107,7 @@ public class putItem_op : baseGuizi
                 if (putFlyAnim)
                 {
                     Transform objtr = itemObj.transform.Find("daoju");
-                    Transform ItemClone = Instantiate(objtr, objtr.position, objtr.rotation, objtr.parent) as Transform;
+                    Transform ItemClone = Instantiate(objtr, objtr.position, objtr.rotation, objtr.parent);
                     ItemClone.SetParent(uiManager.instance.transform, true);
 
                     // The child is shown after 0.5 seconds, matching the length of the fly tween,

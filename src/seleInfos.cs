@@ -73,8 +73,8 @@ public class seleInfos : MonoBehaviour
             Dictionary<string, ArrayList> _dire = new Dictionary<string, ArrayList>();
             ArrayList _arr = new ArrayList();
 
-            string con = ((JsonData)data[i]["国家"]).ToString();
-            string talkID = ((JsonData)data[i]["选择ID"]).ToString();
+            string con = data[i]["国家"].ToString();
+            string talkID = data[i]["选择ID"].ToString();
 
             // An empty 选择ID ends loading, and every row after it is ignored.
             if (talkID == string.Empty)
@@ -87,10 +87,10 @@ public class seleInfos : MonoBehaviour
                 // A non-numeric id throws FormatException.
                 talkID = int.Parse(talkID).ToString();
             }
-            string select1 = ((JsonData)data[i]["选A"]).ToString();
-            string select2 = ((JsonData)data[i]["选B"]).ToString();
-            string select3 = ((JsonData)data[i]["选C"]).ToString();
-            string select4 = ((JsonData)data[i]["选D"]).ToString();
+            string select1 = data[i]["选A"].ToString();
+            string select2 = data[i]["选B"].ToString();
+            string select3 = data[i]["选C"].ToString();
+            string select4 = data[i]["选D"].ToString();
 
             // Always four entries in A, B, C, D order, even when a cell is empty, so the index of
             // an option matches its letter.

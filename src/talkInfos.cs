@@ -78,22 +78,22 @@ public class talkInfos : MonoBehaviour {
             Dictionary<string, ArrayList> _dire = new Dictionary<string, ArrayList>();
             ArrayList _arr = new ArrayList();
 
-            string con = ((JsonData)data[i]["国家"]).ToString();
-            string talkID = ((JsonData)data[i]["talkID"]).ToString();
-            string info = ((JsonData)data[i]["info"]).ToString();
-            string info1 = (((JsonData)data[i]["info1"]) == null) ? string.Empty : ((JsonData)data[i]["info1"]).ToString(); ;
+            string con = data[i]["国家"].ToString();
+            string talkID = data[i]["talkID"].ToString();
+            string info = data[i]["info"].ToString();
+            string info1 = (data[i]["info1"] == null) ? string.Empty : data[i]["info1"].ToString();
 
             // Every key after the first two is read as info, info1, info2 and so on. For example,
             // a row with 5 keys gets 3 slots, read from "info", "info1" and "info2". A missing key
             // throws, and the slot stays empty.
-            string[] info_s = new string[((JsonData)data[i]).Count - 2];
-            for (int j = 2; j < ((JsonData)data[i]).Count; j++)
+            string[] info_s = new string[data[i].Count - 2];
+            for (int j = 2; j < data[i].Count; j++)
             {
                 info_s[j - 2] = string.Empty;
                 try
                 {
                     string numb = ((j - 2) == 0) ? string.Empty : (string.Empty + (j - 2));
-                    info_s[j - 2] = ((JsonData)data[i]["info" + numb]).ToString();
+                    info_s[j - 2] = data[i]["info" + numb].ToString();
                 }
                 catch
                 {

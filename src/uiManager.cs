@@ -713,7 +713,7 @@ public class uiManager : MonoBehaviour
 			{
 				// The panel is loaded again only if it no longer exists or has been hidden;
 				// otherwise the open instance is reused and just sent "show".
-				showOBJ6 = (GameObject) PanelManager.GetInstance().Load(string.Empty, "Event_Look",false,true);
+				showOBJ6 = PanelManager.GetInstance().Load(string.Empty, "Event_Look",false,true);
 			}
 
 			showOBJ6.SendMessage("show");
@@ -723,7 +723,7 @@ public class uiManager : MonoBehaviour
 			closePanel(showOBJ7);
 			if (!showOBJ7 || !showOBJ7.gameObject.activeSelf)
 			{
-				showOBJ7 = (GameObject) PanelManager.GetInstance().Load("ComonPanel/", "Event_g5_tuzi_LookItem",false,true);
+				showOBJ7 = PanelManager.GetInstance().Load("ComonPanel/", "Event_g5_tuzi_LookItem",false,true);
 			}
 		}
 	}
@@ -747,7 +747,7 @@ public class uiManager : MonoBehaviour
 			closePanel(zhiOBJ);
 			if (!zhiOBJ || !zhiOBJ.gameObject.activeSelf)
 			{
-				zhiOBJ = (GameObject) PanelManager.GetInstance().Load(string.Empty, "Event_zhi",false,true);
+				zhiOBJ = PanelManager.GetInstance().Load(string.Empty, "Event_zhi",false,true);
 			}
 
 			zhiOBJ.SendMessage("show");
